@@ -125,6 +125,12 @@ public class Hero : MonoBehaviour
 		}
 	}
 	
+	public void EndAttack() //event at the end of the attack
+	{
+		GetComponent<Animator>().SetInteger("Attack", 0);
+		hudder.fighting = false;
+	}
+	
 	public void PlaySound(int i)
 	{
 		sounder.PlayOneShot(sounds[i]);
