@@ -106,7 +106,8 @@ public static class Player
 			ShopSkills skills = Active<ShopSkills>();
 			RectTransform icon = skills.allDrags[int.Parse(words[1]) - 1];
 			skills.DragStart(icon);
-			Input.mousePosition = words[2] == "off" ? new Vector3(0, 0, 0) : skills.skillImages[int.Parse(words[2])].position;
+			Vector3 slot = words[2] == "off" ? new Vector3(0, 0, 0) : skills.skillImages[int.Parse(words[2])].position;
+			Input.mousePosition = new Vector3(slot.x + 10, slot.y - 10, 0); // a finger is never just on the point
 			skills.Dragging(icon);
 			skills.Drop(icon);
 			break;

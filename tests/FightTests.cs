@@ -10,8 +10,7 @@ public class FightTests
 	[Fact]
 	public void LevelSelectShowsTheBossesAndLocksTheNewer()
 	{
-		Game.Launch(Game.Stats(), null, new[] { 1, 0, 1 });
-		Game.Do("Main.LoadShop", "load:3Shop", "Shop.LoadLevel:4Victims");
+		Game.LevelSelect(new[] { 1, 0, 1 });
 		Assert.Equal("IRON MANTIS", Game.Text("Victims.textes[0]"));
 		Assert.False(Player.Get<Button>("Victims.arrows[0]").interactable);
 		Game.Do("Victims.SetMiddle:1");
@@ -28,8 +27,7 @@ public class FightTests
 	[Fact]
 	public void LevelSelectFromSurvivalShowsTheLastBoss()
 	{
-		Game.Launch(Game.Stats(), null, new[] { 10, 9, 1 });
-		Game.Do("Main.LoadShop", "load:3Shop", "Shop.LoadLevel:4Victims");
+		Game.LevelSelect(new[] { 10, 9, 1 });
 		Assert.Equal("AZHTRON", Game.Text("Victims.textes[0]"));
 		Assert.False(Player.Get<Button>("Victims.arrows[1]").interactable);
 		Game.Do("esc");

@@ -37,11 +37,17 @@ public static class Game
 		Do("Main.LoadShop", "load:3Shop");
 	}
 
+	public static void LevelSelect(int[] option, int[] stat = null)
+	{
+		Launch(stat ?? Stats(), null, option);
+		Do("Main.LoadShop", "load:3Shop", "Shop.LoadLevel:4Victims");
+	}
+
 	// into a fight through the level select
 	public static void Fight(int level, int[] stat, int unlocked = -1)
 	{
-		Launch(stat, null, new[] { Math.Max(level, unlocked), level, 1 });
-		Do("Main.LoadShop", "load:3Shop", "Shop.LoadLevel:4Victims", "Victims.GoGame:true");
+		LevelSelect(new[] { Math.Max(level, unlocked), level, 1 }, stat);
+		Do("Victims.GoGame:true");
 		Assert.Equal("Level" + level, Player.Scene);
 	}
 

@@ -94,9 +94,10 @@ public class ShopTests
 		Assert.True(Game.On("Shop.archiDone[3]"));
 		Game.Do("wait:2");
 		Assert.Equal(35, Game.Saved("beastGold")[0]);
-		Game.Do("esc");
+		Game.Do("esc", "install:com.elrerex.game4", "wait:2");
 		Assert.False(Game.On("Shop.windows[7]"));
 		Assert.Equal("3Shop", Player.Scene);
+		Assert.Equal(35, Game.Saved("beastGold")[0]);
 	}
 
 	[Fact]
