@@ -71,8 +71,7 @@ namespace UnityEngine
 		// one frame of dt seconds: Start, Update, timers, then the scene asked for; true when it loaded one
 		public static bool Frame(float dt)
 		{
-			Time.deltaTime = dt * Time.timeScale;
-			Time.time += Time.deltaTime;
+			Time.time += dt * Time.timeScale;
 			foreach (MonoBehaviour m in Live())
 				if (!m.started && Alive(m))
 				{

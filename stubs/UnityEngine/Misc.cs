@@ -16,7 +16,6 @@ namespace UnityEngine
 
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-		public override string ToString() { return "(" + x + ", " + y + ")"; }
 	}
 
 	public struct Vector3
@@ -45,7 +44,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float time, deltaTime, timeScale = 1;
+		public static float time, timeScale = 1;
 	}
 
 	public static class Application
@@ -103,7 +102,6 @@ namespace UnityEngine
 		public void SetInteger(string name, int v) { values[name] = v; }
 		public int GetInteger(string name) { return values.TryGetValue(name, out int v) ? v : 0; }
 		public void SetBool(string name, bool v) { values[name] = v ? 1 : 0; }
-		public bool GetBool(string name) { return GetInteger(name) == 1; }
 		public void SetTrigger(string name) { values[name] = 1; }
 		public bool ResetTrigger(string name) { return values.Remove(name); }
 	}
