@@ -37,9 +37,14 @@ public static class Player
 		return Engine.objects.First(g => g.name == name).GetComponent<T>();
 	}
 
+	static IEnumerable<T> OnScreen<T>()
+	{
+		return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>());
+	}
+
 	public static T Active<T>()
 	{
-		return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).FirstOrDefault();
+		return OnScreen<T>().FirstOrDefault();
 	}
 
 	// runs n frames, and on until the scene that one asked for has started
@@ -61,8 +66,9 @@ public static class Player
 		Ads ads = Active<Ads>();
 		if (ads != null && ads.character.activeInHierarchy && ads.character.GetComponent<Animator>().GetInteger("Attack") > 0)
 		{
-			ads.character.GetComponent<Hero>().Damage();
-			ads.character.GetComponent<Hero>().EndAttack();
+			Hero hero = ads.character.GetComponent<Hero>();
+			hero.Damage();
+			hero.EndAttack();
 		}
 		HudManager hud = Active<HudManager>();
 		if (hud == null)
@@ -123,8 +129,7 @@ public static class Player
 	{
 		string[] words = step.Split(':', 2);
 		string[] names = words[0].Split('.');
-		MonoBehaviour target = Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<MonoBehaviour>())
-			.FirstOrDefault(c => c.GetType().Name == names[0]);
+		MonoBehaviour target = OnScreen<MonoBehaviour>().FirstOrDefault(c => c.GetType().Name == names[0]);
 		if (target == null || Scenes.gates.TryGetValue(step, out Func<bool> gate) && !gate())
 		{
 			echo?.Invoke("(no such button on screen)");

@@ -10,9 +10,15 @@ namespace UnityEngine
 		public string name;
 		internal bool destroyed;
 
+		// the object itself, or the one a component is on
+		static GameObject Owner(Object o)
+		{
+			return (o as Component)?.gameObject ?? (GameObject)o;
+		}
+
 		public static void DontDestroyOnLoad(Object o)
 		{
-			((o as Component)?.gameObject ?? (GameObject)o).kept = true;
+			Owner(o).kept = true;
 		}
 
 		public static void Destroy(Object o)
@@ -22,7 +28,7 @@ namespace UnityEngine
 
 		public static void DestroyImmediate(Object o)
 		{
-			GameObject g = (o as Component)?.gameObject ?? (GameObject)o;
+			GameObject g = Owner(o);
 			foreach (Transform child in g.transform.children.ToArray())
 				DestroyImmediate(child.gameObject);
 			g.destroyed = true;
