@@ -57,7 +57,7 @@ public class Shop : MonoBehaviour
 		
 		for(int i = 0; i < 5; i++)
 		{
-			statSliders[i].value = (float)beastStat[i];
+			statSliders[i].value = beastStat[i];
 		}
 		OpenWindow(0);
 		SetStatText();
@@ -286,19 +286,19 @@ public class Shop : MonoBehaviour
 		switch(i)
 		{
 		case 0:
-			SetNotificationTexts("Upgrade Damage", beastStat[0] * 20, true);
+			SetNotificationTexts("Upgrade Damage", beastStat[0] * statPriceValues[0], true);
 			break;
 		case 1:
-			SetNotificationTexts("Upgrade Health", beastStat[1] * 20, true);
+			SetNotificationTexts("Upgrade Health", beastStat[1] * statPriceValues[1], true);
 			break;
 		case 2:
-			SetNotificationTexts("Upgrade Critical Chance", beastStat[2] * 15, true);
+			SetNotificationTexts("Upgrade Critical Chance", beastStat[2] * statPriceValues[2], true);
 			break;
 		case 3:
-			SetNotificationTexts("Upgrade Dodge Chance", beastStat[3] * 15, true);
+			SetNotificationTexts("Upgrade Dodge Chance", beastStat[3] * statPriceValues[3], true);
 			break;
 		case 4:
-			SetNotificationTexts("Upgrade Bonus Drop Chance", beastStat[4] * 25, true);
+			SetNotificationTexts("Upgrade Bonus Drop Chance", beastStat[4] * statPriceValues[4], true);
 			break;
 		}
 	}
