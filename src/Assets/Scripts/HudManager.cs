@@ -223,7 +223,7 @@ public class HudManager : MonoBehaviour
 	
 	void SetEnemyStats()
 	{
-		sliders[1].value = (float)enemyCurrentHealth/(float)enemyStartingHealth;
+		sliders[1].value = (float)enemyCurrentHealth/enemyStartingHealth;
 		texts[1].text = enemyCurrentHealth + "/" + enemyStartingHealth;
 	}
 	
@@ -270,7 +270,7 @@ public class HudManager : MonoBehaviour
 	
 	void SetHeroStats()
 	{
-		sliders[0].value = (float)heroCurrentHealth/(float)heroStartingHealth;
+		sliders[0].value = (float)heroCurrentHealth/heroStartingHealth;
 		texts[0].text = heroCurrentHealth + "/" + heroStartingHealth;
 	}
 	
