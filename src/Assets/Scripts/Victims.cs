@@ -40,36 +40,36 @@ public class Victims : MonoBehaviour {
 		switch (beastOption [1])
 		{
 		case 0:
-			SetTextFiles ("IRON MANTIS", "350", "21-29");
+			SetTextFields ("IRON MANTIS", "350", "21-29");
 			break;
 		case 1:
-			SetTextFiles ("CROOK BACK", "700", "38-52");
+			SetTextFields ("CROOK BACK", "700", "38-52");
 			break;
 		case 2:
-			SetTextFiles ("CHIMERA", "2500", "43-57");
+			SetTextFields ("CHIMERA", "2500", "43-57");
 			break;
 		case 3:
-			SetTextFiles ("MOLOCH", "5500", "51-69");
+			SetTextFields ("MOLOCH", "5500", "51-69");
 			break;
 		case 4:
-			SetTextFiles ("SATELLITE", "12000", "55-75");
+			SetTextFields ("SATELLITE", "12000", "55-75");
 			break;
 		case 5:
-			SetTextFiles ("OPHIDIAN", "15000", "64-86");
+			SetTextFields ("OPHIDIAN", "15000", "64-86");
 			break;
 		case 6:
-			SetTextFiles ("BLOOD GUARD", "20000", "72-98");
+			SetTextFields ("BLOOD GUARD", "20000", "72-98");
 			break;
 		case 7:
-			SetTextFiles ("COLOSSUS", "35000", "94-126");
+			SetTextFields ("COLOSSUS", "35000", "94-126");
 			break;
 		case 8:
-			SetTextFiles ("AZHTRON", "50000", "108-193");
+			SetTextFields ("AZHTRON", "50000", "108-193");
 			break;
 		}
 	}
 
-	void SetTextFiles(string name, string health, string attack)
+	void SetTextFields(string name, string health, string attack)
 	{
 		textes [0].text = name;
 		textes [1].text = health;
